@@ -75,7 +75,7 @@ namespace VoidDevastatorBuff
 
             blackholestuckPrefab2 = Addressables.LoadAssetAsync<GameObject>("RoR2/DLC1/VoidMegaCrab/MegaCrabBlackCannonStuckProjectile2.prefab").WaitForCompletion();
 
-            ProjectileImpactExplosion blackholeblastcontroller2 = blackholestuckPrefab1.GetComponent<ProjectileImpactExplosion>();
+            ProjectileImpactExplosion blackholeblastcontroller2 = blackholestuckPrefab2.GetComponent<ProjectileImpactExplosion>();
             blackholeblastcontroller2.blastRadius = smRad;
 
 
