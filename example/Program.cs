@@ -12,7 +12,7 @@ using Plugin = VoidDevastatorBuff.VoidDevastatorBuff;
 
 BepInPlugin identity = typeof(Plugin).GetCustomAttribute<BepInPlugin>();
 Console.WriteLine($"Loading {identity.Name} {identity.Version} ({identity.GUID})");
-var plugin = (Plugin)Activator.CreateInstance(typeof(Plugin));
+var plugin = new Plugin();
 plugin.Awake();
 
 CharacterBody body = plugin.crabPrefab.GetComponent<CharacterBody>();
