@@ -52,8 +52,8 @@ namespace VoidDevastatorBuff
 
             whiteholePrefab = Addressables.LoadAssetAsync<GameObject>("RoR2/DLC1/VoidMegaCrab/MegaCrabWhiteCannonStuckProjectile.prefab").WaitForCompletion();
 
-            ProjectileImpactExplosion wholeblastcontroller = whiteholePrefab.GetComponent<ProjectileImpactExplosion>();
-            wholeblastcontroller.lifetime = 30;
+            ProjectileImpactExplosion whiteholeblastcontroller = whiteholePrefab.GetComponent<ProjectileImpactExplosion>();
+            whiteholeblastcontroller.lifetime = 30;
 
             blackholePrefab = Addressables.LoadAssetAsync<GameObject>("RoR2/DLC1/VoidMegaCrab/MegaCrabBlackCannonProjectile.prefab").WaitForCompletion();
 
